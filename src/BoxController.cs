@@ -29,7 +29,8 @@ public class BoxController : MonoBehaviour
     }
     public void Damage(int amount){
       contador-=amount;
-      myRenderer.sprite=sprites[contador/contadorMax];
+      contador=Mathf.Clamp(contador,0,contadorMax-1);
+      myRenderer.sprite=sprites[contador];
     }
 
 

@@ -36,7 +36,7 @@ public class Ladder : MonoBehaviour
         other.GetComponent<Rigidbody2D>().velocity=new Vector2(0,-speed);
 
       }
-      else {
+      else if (other.tag!="Player") {
         other.GetComponent<Rigidbody2D>().velocity=new Vector2(0,0);
       }
     }

@@ -11,6 +11,7 @@ public class TimeLineController : MonoBehaviour
     void Start()
     {
         TimeLineController.timeLeft = 20f;
+        TrainController.timeToRoll = false;
     }
 
     // Update is called once per frame

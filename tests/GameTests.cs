@@ -59,6 +59,7 @@ public class GameTests
     }
 
     [Theory]
+    [InlineData("Player1", "Vertical")]
     [InlineData("Player2", "Vertical Joystick 2")]
     public void LadderMovesThePlayerUpAndDown(string player, string vertical)
     {
@@ -70,13 +71,21 @@ public class GameTests
     }
 
     [Fact]
-    public void BoxRepairStopsAtTheLastSprite()
+    public void BoxRepairAndDamageStayWithinTheSprites()
     {
         Host.Load("1");
         var box = Get<BoxController>("Box");
         box.Fix(20);
         Assert.Equal(14, box.contador);
         Assert.Equal("box14", Get<SpriteRenderer>("Box").sprite.name);
+        box.Damage(10);
+        Assert.Equal(4, box.contador);
+        Assert.Equal("box4", Get<SpriteRenderer>("Box").sprite.name);
+        box.Damage(20);
+        Assert.Equal(0, box.contador);
+        Assert.Equal("box0", Get<SpriteRenderer>("Box").sprite.name);
+        Host.Frame("Train+Box");
+        Assert.Equal("GameOver", Host.scene);
     }
 
     [Fact]
@@ -95,16 +104,20 @@ public class GameTests
     }
 
     [Fact]
-    public void TrainOnABrokenBoxEndsTheGameAndAKeyGoesBackToTheSplash()
+    public void TrainOnABrokenBoxEndsTheGameAndANewRoundWaitsForTheCountdown()
     {
         Host.Load("1");
         Get<BoxController>("Box").Fix(1);
         Host.Frame("Train+Box");
         Assert.Equal("1", Host.scene);
         Host.Load("1");
+        Host.Frame("dt=20");
         Host.Frame("Box+Train");
         Assert.Equal("GameOver", Host.scene);
         Host.Frame("space");
         Assert.Equal("0", Host.scene);
+        Host.Frame("space");
+        Host.Frame("dt=1");
+        Assert.Equal(12, Host.Find("Train").transform.position.x);
     }
 }
