@@ -77,7 +77,7 @@ namespace UnityEngine
         public void SetTrigger(string name) { parameters[name] = "trigger"; }
     }
 
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse }
 
     public class Rigidbody2D : Component
     {
