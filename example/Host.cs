@@ -12,6 +12,7 @@ public static class Host
 {
     public static string scene;
     static int frame;
+    static float physicsTime;
     static HashSet<string> touching = new HashSet<string>();
     static readonly Dictionary<GameObject, string> shown = new Dictionary<GameObject, string>();
 
@@ -29,6 +30,7 @@ public static class Host
         GameObject.all.RemoveAll(g => !g.kept);
         touching.Clear();
         shown.Clear();
+        physicsTime = 0;
         int before = GameObject.all.Count;
         scene = name;
         if (name == "0")
@@ -99,7 +101,7 @@ public static class Host
         c.groundCheck = Make(name + "Feet", x, 0).transform;
     }
 
-    // One frame: contacts first, then every object's Update, then the scene asked for is loaded.
+    // One frame: a physics step with the contacts for each 0.02 s of it, then every object's Update, then the scene asked for is loaded.
     public static void Frame(string line)
     {
         Console.WriteLine($"frame {++frame}: {line}");
@@ -115,10 +117,13 @@ public static class Host
             else if (item.Contains('+')) now.Add(string.Join("+", item.Split('+').Order(StringComparer.Ordinal)));
             else Input.keys.Add(item);
         }
-        foreach (var pair in now.Except(touching)) Contact(pair, "OnCollisionEnter2D", c => new Collision2D { otherCollider = c });
-        foreach (var pair in now) Contact(pair, "OnTriggerStay2D", c => c);
-        foreach (var pair in touching.Except(now)) Contact(pair, "OnTriggerExit2D", c => c);
-        touching = now;
+        for (physicsTime += Time.deltaTime; physicsTime >= 0.02f; physicsTime -= 0.02f)
+        {
+            foreach (var pair in now.Except(touching)) Contact(pair, "OnCollisionEnter2D", (other, own) => new Collision2D { collider = other, otherCollider = own });
+            foreach (var pair in now) Contact(pair, "OnTriggerStay2D", (other, own) => other);
+            foreach (var pair in touching.Except(now)) Contact(pair, "OnTriggerExit2D", (other, own) => other);
+            touching = now;
+        }
         foreach (var g in GameObject.all.ToList()) g.SendMessage("Update");
         var requested = SceneManager.requested;
         SceneManager.requested = null;
@@ -126,11 +131,11 @@ public static class Host
         else Print();
     }
 
-    static void Contact(string pair, string message, Func<Collider2D, object> argument)
+    static void Contact(string pair, string message, Func<Collider2D, Collider2D, object> argument)
     {
-        var both = pair.Split('+').Select(Find).ToArray();
-        both[0].SendMessage(message, argument(both[1].GetComponent<Collider2D>()));
-        both[1].SendMessage(message, argument(both[0].GetComponent<Collider2D>()));
+        var both = pair.Split('+').Select(name => Find(name).GetComponent<Collider2D>()).ToArray();
+        both[0].gameObject.SendMessage(message, argument(both[1], both[0]));
+        both[1].gameObject.SendMessage(message, argument(both[0], both[1]));
     }
 
     static void Print()

@@ -42,6 +42,8 @@ public class Player2Controller : MonoBehaviour
     void Update()
     {
 				
+				//La pulsacion se guarda hasta que OnTriggerStay2D la use
+				isFixing = Input.GetKeyDown("joystick 2 button 0") || (isFixing && onStairs);
 				if (canMove && grounded && Input.GetAxis("Jump Joystick 2")>0){
 					myAnim.SetBool("isGrounded",false);
 					myRB.velocity= new Vector2(myRB.velocity.x, 0);
@@ -84,16 +86,16 @@ public class Player2Controller : MonoBehaviour
 	
 	
 	private void OnCollisionEnter2D(Collision2D collision){
-		//Este bool simplemente indica si otherCollider en la colision es la misma que la que se testea en la condicional
-		var isWeapon = collision.otherCollider.tag == "weapon";
-		var isItem = collision.otherCollider.tag == "item";
+		//Este bool simplemente indica si collider en la colision es la misma que la que se testea en la condicional
+		var isWeapon = collision.collider.tag == "weapon";
+		var isItem = collision.collider.tag == "item";
 		
-		if (collision.otherCollider.tag =="Escalera"){
+		if (collision.collider.tag =="Escalera"){
           onStairs=true;
           myAnim.SetBool("IsClimbing",onStairs);
         }
 		
-		if (collision.otherCollider.tag =="Cubo"){
+		if (collision.collider.tag =="Cubo"){
           onStairs=true;
           myAnim.SetBool("IsClimbing",onStairs);
         }
@@ -105,18 +107,19 @@ public class Player2Controller : MonoBehaviour
           myAnim.SetBool("IsClimbing",onStairs);
           if(Input.GetAxis("Vertical Joystick 2")>0.6){
             myAnim.SetFloat("VerticalSpeed",Mathf.Abs(myRB.velocity.y));
-            myRB.velocity= new Vector2(0, -maxSpeed);
+            myRB.velocity= new Vector2(0, maxSpeed);
             }
             else if(Input.GetAxis("Vertical Joystick 2")<-0.6){
               myAnim.SetFloat("VerticalSpeed",Mathf.Abs(myRB.velocity.y));
-              myRB.velocity= new Vector2(0, maxSpeed);
+              myRB.velocity= new Vector2(0, -maxSpeed);
               }
               else{
                 myAnim.SetFloat("VerticalSpeed",Mathf.Abs(myRB.velocity.y));
                 myRB.velocity= new Vector2(0,0);
                 myRB.gravityScale=0;
               }
-              if ((other.tag=="Cubo") && Input.GetKeyDown("joystick 2 button 0")){
+              if ((other.tag=="Cubo") && isFixing){
+                isFixing=false;
                 other.gameObject.GetComponent<BoxController>().Fix(fixAmount);
                 myAnim.SetTrigger("FixWhileClimbing");
 				audioSource.PlayOneShot(Fix);

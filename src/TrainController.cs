@@ -23,7 +23,7 @@ public class TrainController : MonoBehaviour
     }
 
     void OnCollisionEnter2D(Collision2D collision){
-        if(collision.otherCollider.tag=="Cubo" && collision.otherCollider.GetComponent<BoxController>().contador<=0){
+        if(collision.collider.tag=="Cubo" && collision.collider.GetComponent<BoxController>().contador<=0){
             SceneManager.LoadScene("GameOver");
         }
 

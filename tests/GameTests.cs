@@ -46,13 +46,18 @@ public class GameTests
         Host.Frame(player + "+Box");
         Assert.Equal(0, Get<Rigidbody2D>(player).gravityScale);
         Assert.Equal(true, Get<Animator>(player).parameters["IsClimbing"]);
-        Host.Frame(player + "+Box," + vertical + "=-1");
-        Assert.Equal(5, Get<Rigidbody2D>(player).velocity.y);
         Host.Frame(player + "+Box," + vertical + "=1");
+        Assert.Equal(5, Get<Rigidbody2D>(player).velocity.y);
+        Host.Frame(player + "+Box," + vertical + "=-1");
         Assert.Equal(-5, Get<Rigidbody2D>(player).velocity.y);
         Host.Frame(player + "+Box," + button);
+        Host.Frame(player + "+Box");
         Assert.Equal(5, Get<BoxController>("Box").contador);
         Assert.Equal("box5", Get<SpriteRenderer>("Box").sprite.name);
+        // A press in a frame without a physics step repairs once at the next step, not at none or at two.
+        Host.Frame(player + "+Box,dt=0.01," + button);
+        Host.Frame(player + "+Box,dt=0.04");
+        Assert.Equal(10, Get<BoxController>("Box").contador);
         Host.Frame("");
         Assert.Equal(1, Get<Rigidbody2D>(player).gravityScale);
         Assert.Equal(false, Get<Animator>(player).parameters["IsClimbing"]);

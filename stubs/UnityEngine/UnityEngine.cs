@@ -59,7 +59,8 @@ namespace UnityEngine
     public class MonoBehaviour : Component { }
     public class Transform : Component { public Vector2 position; }
     public class Collider2D : Component { }
-    public class Collision2D { public Collider2D otherCollider; }
+    // collider is the other object's; otherCollider is the one of the object that gets the message.
+    public class Collision2D { public Collider2D collider, otherCollider; }
     public class Sprite : Object { }
     public class AudioClip : Object { }
     public class SpriteRenderer : Component { public Sprite sprite; public bool flipX; }
