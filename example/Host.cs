@@ -48,8 +48,8 @@ public static class Host
             box.AddComponent<SpriteRenderer>();
             box.AddComponent<Collider2D>();
             var boxController = box.AddComponent<BoxController>();
-            boxController.contadorMax = 15;
-            for (int i = 0; i < 15; i++) boxController.sprites[i] = new Sprite { name = "box" + i };
+            boxController.contadorMax = boxController.sprites.Length;
+            for (int i = 0; i < boxController.contadorMax; i++) boxController.sprites[i] = new Sprite { name = "box" + i };
             var ladder = Make("Ladder", -4, 0);
             ladder.AddComponent<Ladder>();
             ladder.AddComponent<Collider2D>();
@@ -97,7 +97,7 @@ public static class Host
         c.Fix = new AudioClip { name = "fix" };
         c.Damage = new AudioClip { name = "damage" };
         c.Climb = new AudioClip { name = "climb" };
-        c.groundLayer = new LayerMask { value = 1 << 8 };
+        c.groundLayer = new LayerMask { value = 1 << ground.layer };
         c.groundCheck = Make(name + "Feet", x, 0).transform;
     }
 
